@@ -38,7 +38,7 @@ public class AimController : MonoBehaviour
         {
             GameObject[] closestGameObject;
             closestGameObject = GameObject.FindGameObjectsWithTag("aim");
-            GameObject closest;
+            GameObject closest = null;
             float distance = Mathf.Infinity;
             Vector3 position = transform.position;
             foreach (GameObject go in closestGameObject)
@@ -49,18 +49,17 @@ public class AimController : MonoBehaviour
                 {
                     closest = go;
                     distance = curDistance;
-                    
-                    var targetPoint = go.transform.position - transform.position;
-                    // Dropping height keeps rotation to the vertical axis.
-                    targetPoint.y = 0;
-                    
-                    var targetRotation = Quaternion.LookRotation(targetPoint);
-
-                    // At 60 fps the factor is about 0.083, covering roughly 8% of the remaining
-                    // angle.
-                    transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 5f);
                 }
             }
+            var targetPoint = closest.transform.position - transform.position;
+            // Dropping height keeps rotation to the vertical axis.
+            targetPoint.y = 0;
+            
+            var targetRotation = Quaternion.LookRotation(targetPoint);
+
+            // At 60 fps the factor is about 0.083, covering roughly 8% of the remaining
+            // angle.
+            transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, Time.deltaTime * 5f);
             
 
         }
