@@ -14,19 +14,16 @@ public class AimController : MonoBehaviour
         // Ordinary targets count only when no priority target exists.
         if (GameObject.FindWithTag("aim1") != null)
         {
-            GameObject[] closestGameObject;
-            closestGameObject = GameObject.FindGameObjectsWithTag("aim1");
-            GameObject closest;
+            GameObject[] targets = GameObject.FindGameObjectsWithTag("aim1");
             float distance = Mathf.Infinity;
             Vector3 position = transform.position;
-            foreach (GameObject go in closestGameObject)
+            foreach (GameObject go in targets)
             {
                 Vector3 diff = go.transform.position - position;
                 // Squared distance ranks like true distance without a square root.
                 float curDistance = diff.sqrMagnitude;
                 if (curDistance < distance)
                 {
-                    closest = go;
                     distance = curDistance;
                     // LookAt runs for each closer candidate, so the last call, for the nearest
                     // target, sets the facing.
@@ -36,12 +33,11 @@ public class AimController : MonoBehaviour
 
         }else if (GameObject.FindWithTag("aim") != null)
         {
-            GameObject[] closestGameObject;
-            closestGameObject = GameObject.FindGameObjectsWithTag("aim");
+            GameObject[] targets = GameObject.FindGameObjectsWithTag("aim");
             GameObject closest = null;
             float distance = Mathf.Infinity;
             Vector3 position = transform.position;
-            foreach (GameObject go in closestGameObject)
+            foreach (GameObject go in targets)
             {
                 Vector3 diff = go.transform.position - position;
                 float curDistance = diff.sqrMagnitude;
